@@ -1,0 +1,7 @@
+namespace Allabex.ApplicationUpdate
+{
+	public static class AppUpdateConstants
+	{
+		public const string DefaultUpdateSettingsFileName = "AppUpdate.ini";
+	}
+}

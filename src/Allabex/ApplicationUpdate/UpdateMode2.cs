@@ -1,0 +1,7 @@
+namespace Allabex.ApplicationUpdate
+{
+	public enum UpdateMode2
+	{
+		Full
+	}
+}

@@ -1,0 +1,7 @@
+namespace Allabex.Core.ApplicationContextState
+{
+	public static class ApplicationState
+	{
+		public static bool IsAuthenticated { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Allabex.Core
+{
+	public enum ProjectNumbers
+	{
+		ReportView
+	}
+}
