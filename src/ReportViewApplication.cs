@@ -54,9 +54,9 @@ namespace ReportView
 				    // first argument; an extensionless first argument leaves m_fileName empty.
 				    if (Path.GetExtension(commandArgs[1]) != "")
 				    {
-					    // The comparison is case-sensitive, so ".XLS" is rejected; .xltx, .xlsx,
+					    // Case is ignored; .xltx, .xlsx,
 					    // .htm and .ods are also accepted despite the message text.
-					    if (Path.GetExtension(commandArgs[1]) == ".xlt" || Path.GetExtension(commandArgs[1]) == ".xls" || Path.GetExtension(commandArgs[1]) == ".xltx" || Path.GetExtension(commandArgs[1]) == ".xlsx" || Path.GetExtension(commandArgs[1]) == ".htm" || Path.GetExtension(commandArgs[1]) == ".ods")
+					    if (Path.GetExtension(commandArgs[1]).ToLower() == ".xlt" || Path.GetExtension(commandArgs[1]).ToLower() == ".xls" || Path.GetExtension(commandArgs[1]).ToLower() == ".xltx" || Path.GetExtension(commandArgs[1]).ToLower() == ".xlsx" || Path.GetExtension(commandArgs[1]).ToLower() == ".htm" || Path.GetExtension(commandArgs[1]).ToLower() == ".ods")
 						    m_fileName = commandArgs[1];
 					    else
 					    {
