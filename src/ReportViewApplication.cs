@@ -112,8 +112,8 @@ namespace ReportView
             // connection is treated as already authenticated.
             if ((!m_isViewMode) && (String.IsNullOrEmpty(m_connectionString)))
             {
-                using (ILoginPresenter open = ResolveLoginPresenter())
-                    open.Open(new SystemSettingsViewState(PlatformConfigSection));
+                using (ILoginPresenter login = ResolveLoginPresenter())
+                    login.Open(new SystemSettingsViewState(PlatformConfigSection));
             }
             else ApplicationState.IsAuthenticated = true;
 
